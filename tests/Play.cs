@@ -1,0 +1,23 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Loads a scene through the host, with the log caught, and finds what the tests look at.</summary>
+static class Play
+{
+    public static StringWriter Log;
+
+    public static void Scene(string name, params string[] lines)
+    {
+        Log = new StringWriter();
+        Engine.Out = Log;
+        Time.timeScale = 1;
+        Host.Start(name);
+        Host.Run(lines);
+    }
+
+    public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static bool Active(string name) => GameObject.Find(name) != null;
+}
