@@ -50,14 +50,17 @@ public static class Host
         }
     }
 
-    /// <summary>Holds a key, button or axis, or moves the pointer; a click or set, on the first frame, is handed back.</summary>
+    /// <summary>Holds a key, button or axis, or moves the pointer; a click or set, on the first frame, is handed back.
+    /// In a name, "_" stands for a space.</summary>
     static Action Token(string token, bool first)
     {
         var kv = token.Split('=', 2);
-        if (kv.Length == 1) Input.held.Add(token);
-        else if (kv[0] == "mouse") Input.mousePosition = Pointer(kv[1]);
-        else if (kv[0] == "click") return first ? () => Click(kv[1]) : null;
-        else if (kv[0] == "set") return first ? () => Set(kv[1]) : null;
+        if (kv.Length == 1) { Input.held.Add(token); return null; }
+        var target = kv[1].Split(':', 2);
+        string name = target[0].Replace('_', ' ');
+        if (kv[0] == "mouse") Input.mousePosition = Pointer(name);
+        else if (kv[0] == "click") return first ? () => Click(name) : null;
+        else if (kv[0] == "set") return first ? () => Set(name, target[1]) : null;
         else Input.axes[kv[0].Replace('_', ' ')] = float.Parse(kv[1]);
         return null;
     }
@@ -76,17 +79,16 @@ public static class Host
         if (button != null && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
     }
 
-    static void Set(string nameValue)
+    static void Set(string name, string value)
     {
-        var parts = nameValue.Split(':', 2);
-        var target = GameObject.Find(parts[0]);
+        var target = GameObject.Find(name);
         var slider = target?.GetComponent<Slider>();
         var field = target?.GetComponent<TMP_InputField>();
-        if (slider != null) slider.value = float.Parse(parts[1]);
+        if (slider != null) slider.value = float.Parse(value);
         if (field != null)
         {
-            field.text = parts[1];
-            field.onEndEdit.Invoke(parts[1]);
+            field.text = value;
+            field.onEndEdit.Invoke(value);
         }
     }
 }

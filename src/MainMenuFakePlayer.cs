@@ -146,9 +146,7 @@ public class MainMenuFakePlayer : MonoBehaviour
 	        pos.x = pos.x + length.x * 2;
         }
 
-        // The y branch tests above centre but measures from the bottom edge, so the offset follows
-        // the code, not the near edge.
-        if (pos.y > screenCenter.y)
+        if (pos.y < screenCenter.y)
         {
 	        length.y = pos.y - minSet.y;
 	        pos.y = pos.y - length.y * 2;
@@ -200,6 +198,19 @@ public class MainMenuFakePlayer : MonoBehaviour
         {
             Spawn();
             return;
+        }
+    }
+
+    /// <summary>
+    /// A light that the trigger meets becomes the target to turn and fire at.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        Light foundLight = other.GetComponentInChildren<Light>();
+        if (foundLight != null)
+        {
+            isFoundLight = true;
+            foundLightPosition = foundLight.transform.position;
         }
     }
 

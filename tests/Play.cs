@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -20,4 +21,13 @@ static class Play
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static bool Active(string name) => GameObject.Find(name) != null;
+    public static bool Logged(string line) => Log.ToString().Split('\n').Any(l => l.Trim() == line);
+
+    /// <summary>What show prints of the named object.</summary>
+    public static string Shown(string name)
+    {
+        int from = Log.ToString().Length;
+        Host.Run("show");
+        return Log.ToString().Substring(from).Split('\n').FirstOrDefault(l => l.StartsWith("  " + name + " ("));
+    }
 }
