@@ -68,9 +68,8 @@ public class PlayerAtack : MonoBehaviour
                 foreach (var enemy in _currentEnemy)
                 {
 
-                    // A destroyed entry ends the whole pass, so later enemies in the list are not
-                    // hit.
-                    if (enemy == null) return;
+                    // A destroyed entry is skipped; the enemies after it are still hit.
+                    if (enemy == null) continue;
                     if (enemy.gameObject.TryGetComponent(out Enemy enemyBehaviour))
                     {
                         Debug.Log("aA");

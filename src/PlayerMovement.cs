@@ -74,6 +74,7 @@ public class PlayerMovement : MonoBehaviour
 
         moveDirection = rightDirection + forwardDirection;
 
+        SetJump();
         // Gravity adds to vertical velocity every frame; both parts are scaled by deltaTime in the
         // Move call.
         jumpVelocityVector.y += gravityValue * Time.deltaTime;

@@ -86,7 +86,9 @@ namespace UnityEngine
         {
             get
             {
-                float ex = (float)Math.Asin(Math.Clamp(-2 * (y * z - w * x), -1f, 1f));
+                float sinX = Math.Clamp(-2 * (y * z - w * x), -1f, 1f), ex = (float)Math.Asin(sinX);
+                if (Math.Abs(sinX) > 0.9999f) // straight up or down: the turn is all yaw
+                    return new Vector3(Deg(ex), Deg((float)Math.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z))), 0);
                 float ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
                 float ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));

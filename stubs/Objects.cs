@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -30,18 +31,26 @@ namespace UnityEngine
             if ((object)o != null) Engine.doomed.Add(o);
         }
 
+        /// <summary>A copy of the object, its components and children; their references to each other point at the copies.</summary>
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = Copy(original);
+            var copies = new Dictionary<Object, Object>();
+            var copy = Copy(original, copies);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
+            foreach (var b in copies.Values.OfType<MonoBehaviour>())
+                for (var t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (f.GetValue(b) is Object o && copies.TryGetValue(o, out var c)) f.SetValue(b, c);
             return copy;
         }
 
-        static GameObject Copy(GameObject g)
+        static GameObject Copy(GameObject g, Dictionary<Object, Object> copies)
         {
             var c = new GameObject(g.name) { tag = g.tag, layer = g.layer, activeSelf = g.activeSelf };
+            copies[g] = c;
+            copies[g.transform] = c.transform;
             c.transform.localPosition = g.transform.localPosition;
             c.transform.localRotation = g.transform.localRotation;
             foreach (var k in g.components.Skip(1))
@@ -50,8 +59,9 @@ namespace UnityEngine
                 m.gameObject = c;
                 if (m is MonoBehaviour b) b.started = false;
                 c.components.Add(m);
+                copies[k] = m;
             }
-            foreach (var child in g.transform.children) Copy(child.gameObject).transform.parent = c.transform;
+            foreach (var child in g.transform.children) Copy(child.gameObject, copies).transform.parent = c.transform;
             return c;
         }
     }

@@ -44,7 +44,7 @@ namespace CameraController
         }
         public Quaternion getOnlyHorizontal()
         {
-            return Quaternion.AngleAxis(xAxis, Vector3.up);
+            return Quaternion.AngleAxis(cameraAngle.x, Vector3.up);
         }
         
         private Vector2 normalizeAngle(Vector2 CameraAngle0)

@@ -96,12 +96,12 @@ namespace DefaultNamespace.Enemyes
             if (_isPushBack)
             {
                 // Knockback speed falls by pushBackBraking per second: 60 at 180 lasts about 0.33
-                // s. The speed is still written below on the stopping frame, so it ends slightly
-                // negative.
+                // s; the stopping frame ends at rest.
                 if (_pushBackCurrent <= 0.1)
                 {
                     _isPushBack = false;
                     _rigidbody.velocity = Vector3.zero;   
+                    return;
                 }
 
                 _pushBackCurrent -= pushBackBraking * Time.deltaTime;
