@@ -73,4 +73,79 @@ public class LevelTests
         Assert.True(Near(Vector3.up, camera.transform.forward));
         Assert.Same(camera, move.GetPlayerCamera());
     }
+
+    [Fact]
+    public void EnemyWakesAtTheGateChasesAndStopsOnContact()
+    {
+        Scene("EnemyTest", "30 Horizontal=-1");
+        Assert.False(Active("Enemy"));
+        Host.Run("10 Horizontal=-1");
+        var enemy = GameObject.Find("Enemy").transform;
+        Host.Run("40 Horizontal=-1", "10");
+        Assert.True(enemy.position.x > -9.9f);
+        Assert.True(Near(Vector3.right, enemy.forward));
+        Assert.True(Near(new Vector3(enemy.position.x, 3, 0), GameObject.Find("Enemy Canvas").transform.position));
+        Assert.Contains("Speed=2", Shown("Enemy"));
+        Host.Run("100");
+        Assert.True(Logged("Col"));
+        Host.Run("25 Horizontal=1");
+        while (!Logged("out")) Host.Run("1");
+        Assert.True(Near(new Vector3(-4.8f, 1, 0), enemy.position, 0.05f));
+        Host.Run("8");
+        Assert.True(Near(new Vector3(-4.8f, 1, 0), enemy.position, 0.05f));
+        Host.Run("20");
+        Assert.True(enemy.position.x > -4.5f);
+    }
+
+    [Fact]
+    public void SlashesHitEnemiesInTheZoneAndSkipTheDead()
+    {
+        Scene("EnemyTest", "50 Horizontal=-1");
+        var first = GameObject.Find("Enemy");
+        var second = Object.Instantiate(first, new Vector3(-10, 1, 20), Quaternion.identity);
+        var zone = new Vector3(-4.3f, 1, 0);
+        first.transform.position = zone;
+        Host.Run("1", "1 Mouse0");
+        Assert.Equal(50, Get<Slider>("Enemy HP").value);
+        var body = first.GetComponent<Rigidbody>();
+        bool reversed = false;
+        for (int frame = 0; frame < 20 && !reversed; frame++)
+        {
+            Host.Run("1");
+            reversed = Vector3.Dot(body.velocity, Vector3.left) < 0;
+        }
+        Host.Run("1 Mouse0");
+        Assert.Equal(Vector3.zero, body.velocity);
+        Assert.True(first.transform.position.x < -12);
+        Assert.Contains("particles played 1", Shown("Attack Zone"));
+        first.transform.position = zone;
+        Host.Run("10", "1 Mouse0");
+        Assert.Null(GameObject.Find("Enemy"));
+        Assert.Null(GameObject.Find("Enemy Canvas"));
+        second.transform.position = zone;
+        Host.Run("30", "1 Mouse0");
+        Assert.Equal(3, Log.ToString().Split('\n').Count(l => l.Trim() == "aA"));
+    }
+
+    [Fact]
+    public void TouchingTheEnemyCostsHealthThatComesBackOrEndsTheGame()
+    {
+        Scene("EnemyTest", "80 Horizontal=-1", "120");
+        Assert.Equal("66", Get<TMPro.TMP_Text>("HP Text").text);
+        Host.Run("150 Horizontal=1");
+        var hp = Get<Slider>("HP Slider").value;
+        Host.Run("100 Horizontal=1");
+        Assert.Equal(hp + 2, Get<Slider>("HP Slider").value);
+        Scene("EnemyTest", "80 Horizontal=-1", "120", "50");
+        Assert.Equal(32, Get<Slider>("HP Slider").value);
+        Host.Run("50");
+        Assert.Equal("0", Get<TMPro.TMP_Text>("HP Text").text);
+        Assert.False(Get<CharacterController>("Player").enabled);
+        Host.Run("50");
+        Assert.Equal(1, Get<Image>("Black Panel").color.a);
+        Assert.Equal(0, Get<AudioSource>("Music").volume);
+        var player = GameObject.Find("Player");
+        Host.Run("100");
+        Assert.True(player == null && Get<Slider>("HP Slider").value == 100);
+    }
 }
