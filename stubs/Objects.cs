@@ -241,8 +241,10 @@ namespace UnityEngine
 
     public class CanvasGroup : Component
     {
-        public float alpha = 1;
-        internal override string Describe() => $"group alpha {alpha:0.##}";
+        float _alpha = 1;
+        /// <summary>Held within 0..1.</summary>
+        public float alpha { get => _alpha; set => _alpha = Mathf.Clamp01(value); }
+        internal override string Describe() => $"group alpha {_alpha:0.##}";
     }
 
     public class ParticleSystem : Component

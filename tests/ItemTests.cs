@@ -1,0 +1,67 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Play;
+
+public class ItemTests
+{
+    static float Alpha(string name) => Get<TMP_Text>(name).color.a;
+    static string Text(string name) => Get<TMP_Text>(name).enabled ? Get<TMP_Text>(name).text : null;
+    static int Count(string line) => Log.ToString().Split('\n').Count(l => l.Trim() == line);
+
+    [Fact]
+    public void ItemsArePickedUpOncePerStayAndCounted()
+    {
+        Scene("EnemyTest", "75 Vertical=1", "25");
+        Assert.Equal("Нажмите Е", Text("Hint Text"));
+        Assert.Equal(1, Alpha("Hint Text"));
+        Host.Run("1 E", "30", "1 E");
+        Assert.Equal(0, Alpha("Hint Text"));
+        Assert.False(Active("Key"));
+        Assert.Equal("1", Text("Key Count"));
+        Assert.True(Get<Image>("Key Icon").enabled);
+        Assert.Contains("played take", Shown("Player"));
+        Assert.Equal(1, Count("Pull"));
+        Host.Run("100 Vertical=1", "25");
+        Assert.Equal(1, Alpha("Hint Text"));
+        Host.Run("50 Vertical=1", "25");
+        Assert.Equal(0, Alpha("Hint Text"));
+        Host.Run("17 Vertical=1", "1 E", "83 Vertical=1", "1 E");
+        Assert.Equal("1", Text("Amulet Count"));
+        Assert.Equal("1", Text("Candle Count"));
+        Assert.False(Active("Amulet") || Active("Candle"));
+    }
+
+    [Fact]
+    public void DoorAndBarrierWantTheirItemsAndTheLeverDropsTheTissue()
+    {
+        Scene("EnemyTest", "117 Vertical=1", "1 E", "24");
+        Assert.Equal("Требуется ключ", Text("Hint Text"));
+        Assert.Equal(1, Alpha("Hint Text"));
+        Host.Run("25");
+        Assert.Equal(0, Alpha("Hint Text"));
+        Host.Run("100");
+        Assert.Equal(0, Get<CanvasGroup>("Door Helper").alpha);
+        Host.Run("50");
+        Assert.InRange(Get<CanvasGroup>("Door Helper").alpha, 0.05f, 0.15f);
+        Host.Run("34 Vertical=-1", "1 E", "34 Vertical=1", "1 E", "40");
+        Assert.EndsWith("animator Open=set", Shown("Door").Trim());
+        Assert.Equal(0, Get<CanvasGroup>("Door Helper").alpha);
+        Assert.Null(Text("Key Count"));
+        Assert.False(Get<Image>("Key Icon").enabled);
+        Host.Run("58 Vertical=1", "1 E", "49");
+        Assert.Contains("Open=set", Shown("Lever"));
+        Assert.False(Get<BoxCollider>("Lever").enabled);
+        Assert.Equal(-0.5f, GameObject.Find("Tissue").transform.position.y, 2);
+        Host.Run("50");
+        Assert.Equal(-3, GameObject.Find("Tissue").transform.position.y, 3);
+        Host.Run("117 Vertical=1", "1 E", "25");
+        Assert.Equal("Требуется амулет", Text("Hint Text"));
+        Host.Run("50 Vertical=-1", "1 E", "50 Vertical=1", "1 E");
+        Assert.False(Active("Barrier Candles") || Active("Barrier Effect"));
+        Assert.EndsWith("(0.00, 1.00, 18.00):", Shown("Barrier").Trim());
+        Assert.Null(Text("Amulet Count"));
+    }
+}
