@@ -40,7 +40,7 @@ namespace DG.Tweening
             {
                 if (t.target == null) { all.Remove(t); continue; }
                 t.elapsed += dt;
-                float k = t.duration <= 0 ? 1 : Math.Min(1, t.elapsed / t.duration);
+                float k = t.elapsed >= t.duration - 1e-4f ? 1 : t.elapsed / t.duration;
                 t.apply(t.from + (t.to - t.from) * k);
                 if (k < 1) continue;
                 all.Remove(t);

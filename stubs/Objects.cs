@@ -194,13 +194,13 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal bool done;
         internal int wakeFrame;
-        internal float wakeTime;
+        internal double wakeTime;
 
         internal void Resume()
         {
             if (!routine.MoveNext()) { done = true; return; }
             wakeFrame = Engine.frame + 1;
-            wakeTime = routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
+            wakeTime = routine.Current is WaitForSeconds w ? Engine.clock + w.seconds : 0;
         }
     }
 

@@ -64,4 +64,51 @@ public class ItemTests
         Assert.EndsWith("(0.00, 1.00, 18.00):", Shown("Barrier").Trim());
         Assert.Null(Text("Amulet Count"));
     }
+
+    [Fact]
+    public void MirrorsSwapThePlayersAndTheLastLoadsTheEnding()
+    {
+        Scene("EnemyTest", "367 Vertical=1", "1 E", "24");
+        Assert.Equal("Требуется свеча", Text("Hint Text"));
+        Host.Run("50 Vertical=-1", "1 E", "50 Vertical=1", "1 E");
+        Assert.True(Logged("Телепорт"));
+        Assert.False(Active("Player"));
+        Assert.True(Active("Secret Player"));
+        Assert.Null(Text("Candle Count"));
+        Host.Run("35 Horizontal=-1", "1 E");
+        Assert.True(Active("Player"));
+        Assert.False(Active("Secret Player"));
+        Host.Run("1", "1 E");
+        Assert.Equal(2, Count("Телепорт"));
+        Host.Run("35 Horizontal=1", "55 Vertical=1", "1 E", "49");
+        Assert.Equal(1, Get<Image>("Black Panel").color.a);
+        Assert.Equal(0, Get<AudioSource>("Music").volume);
+        Host.Run("99");
+        Assert.Equal("EnemyTest", Engine.scene);
+        Host.Run("1");
+        Assert.Equal("Cemetry", Engine.scene);
+    }
+
+    [Fact]
+    public void FirstHintFadesInOnceAndOutAtTheEnd()
+    {
+        FirstTutorial.ShowTutorialOnce = true;
+        Scene("EnemyTest", "150");
+        var ghost = Get<CanvasGroup>("Ghost Helper");
+        Assert.Equal(0, ghost.alpha);
+        Assert.Equal(0, Get<CanvasGroup>("Frame Helper").alpha);
+        Host.Run("100");
+        Assert.Equal(0.2f, ghost.alpha, 2);
+        Host.Run("34 Vertical=1", "40");
+        Assert.Equal(0, ghost.alpha);
+        Host.Run("34 Vertical=-1", "300");
+        Assert.Equal(0, ghost.alpha);
+        Assert.True(FirstTutorial.ShowTutorialOnce);
+        Scene("EnemyTest", "410");
+        Assert.Equal(0.52f, Get<CanvasGroup>("Frame Helper").alpha, 2);
+        Assert.False(FirstTutorial.ShowTutorialOnce);
+        Scene("EnemyTest", "500");
+        Assert.Equal(0, Get<CanvasGroup>("Ghost Helper").alpha);
+        FirstTutorial.ShowTutorialOnce = true;
+    }
 }
