@@ -111,4 +111,61 @@ public class ItemTests
         Assert.Equal(0, Get<CanvasGroup>("Ghost Helper").alpha);
         FirstTutorial.ShowTutorialOnce = true;
     }
+
+    [Fact]
+    public void EscapePausesTheLevelAndItsMenuLeadsOnward()
+    {
+        Scene("EnemyTest", "1");
+        Assert.True(Cursor.lockState == CursorLockMode.Locked && !Cursor.visible);
+        Assert.False(Active("Pause"));
+        Host.Run("1 Escape", "10 Vertical=1");
+        Assert.True(Active("Pause Main"));
+        Assert.True(Time.timeScale == 0 && Cursor.lockState == CursorLockMode.None && Cursor.visible);
+        Assert.Equal(0, GameObject.Find("Player").transform.position.z);
+        Host.Run("1 Escape");
+        Assert.False(Active("Pause"));
+        Assert.Equal(1, Time.timeScale);
+        Host.Run("1", "1 Escape", "1 click=Resume");
+        Assert.False(Active("Pause"));
+        Host.Run("1 Escape", "1 click=Options");
+        Assert.True(Active("Pause Options") && Active("Volume Slider"));
+        Assert.False(Active("Pause Main"));
+        Host.Run("1 click=Options_Back");
+        Assert.True(Active("Pause Main"));
+        Host.Run("1 click=Main_Menu");
+        Assert.Equal("MainMenu", Engine.scene);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void MusicFadesInAndTheMaskDrawsLate()
+    {
+        Scene("EnemyTest", "50");
+        Assert.Equal(0.5f, Get<AudioSource>("Music").volume, 2);
+        Host.Run("50");
+        Assert.Equal(1, Get<AudioSource>("Music").volume);
+        Assert.Equal(3002, Get<MeshRenderer>("Mask").material.renderQueue);
+    }
+
+    [Fact]
+    public void EndingFadesShowsTheGateAndReturnsToTheMenu()
+    {
+        Scene("Cemetry", "52 Vertical=1", "99");
+        Assert.Equal(1, Get<Image>("Black Plane").color.a);
+        Assert.Equal(0, Get<AudioSource>("Music").volume);
+        Assert.False(Active("Player"));
+        Assert.True(Active("Ending Camera"));
+        Host.Run("200");
+        Assert.Equal(0, Get<Image>("Black Plane").color.a);
+        Assert.DoesNotContain("Open", Shown("Gate"));
+        Host.Run("100");
+        Assert.Contains("Open=set", Shown("Gate"));
+        Assert.Equal(0, Get<Image>("Black Plane").color.a);
+        Host.Run("100");
+        Assert.Equal(1, Get<Image>("Black Plane").color.a);
+        Host.Run("198");
+        Assert.Equal("Cemetry", Engine.scene);
+        Host.Run("1");
+        Assert.Equal("MainMenu", Engine.scene);
+    }
 }
