@@ -18,7 +18,8 @@ public static class Host
         while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
     }
 
-    /// <summary>Loads the scene with the input cleared; the game's own static fields stay.</summary>
+    /// <summary>Loads the scene with the input cleared and the random numbers from their start; the game's own
+    /// static fields stay.</summary>
     public static void Start(string scene)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -26,6 +27,7 @@ public static class Host
         SceneManager.builders["EnemyTest"] = Scenes.EnemyTest;
         SceneManager.builders["Cemetry"] = Scenes.Cemetry;
         Engine.quit = false;
+        UnityEngine.Random.InitState(1);
         Input.mousePosition = Vector3.zero;
         Engine.Load(scene, true);
     }

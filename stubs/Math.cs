@@ -187,7 +187,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random rng = new System.Random(1);
+        static System.Random rng = new System.Random(1);
+        public static void InitState(int seed) => rng = new System.Random(seed);
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 }
