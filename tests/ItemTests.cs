@@ -9,7 +9,6 @@ public class ItemTests
 {
     static float Alpha(string name) => Get<TMP_Text>(name).color.a;
     static string Text(string name) => Get<TMP_Text>(name).enabled ? Get<TMP_Text>(name).text : null;
-    static int Count(string line) => Log.ToString().Split('\n').Count(l => l.Trim() == line);
 
     [Fact]
     public void ItemsArePickedUpOncePerStayAndCounted()

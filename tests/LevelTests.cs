@@ -124,7 +124,7 @@ public class LevelTests
         Assert.Null(GameObject.Find("Enemy Canvas"));
         second.transform.position = zone;
         Host.Run("30", "1 Mouse0");
-        Assert.Equal(3, Log.ToString().Split('\n').Count(l => l.Trim() == "aA"));
+        Assert.Equal(3, Count("aA"));
     }
 
     [Fact]

@@ -21,7 +21,8 @@ static class Play
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static bool Active(string name) => GameObject.Find(name) != null;
-    public static bool Logged(string line) => Log.ToString().Split('\n').Any(l => l.Trim() == line);
+    public static int Count(string line) => Log.ToString().Split('\n').Count(l => l.Trim() == line);
+    public static bool Logged(string line) => Count(line) > 0;
 
     /// <summary>What show prints of the named object.</summary>
     public static string Shown(string name)
