@@ -129,6 +129,12 @@ public class ItemTests
         Host.Run("1 Escape", "1 click=Options");
         Assert.True(Active("Pause Options") && Active("Volume Slider"));
         Assert.False(Active("Pause Main"));
+        Host.Run("1");
+        Assert.Equal("1", Get<TMP_InputField>("Volume Field").text);
+        Host.Run("1 set=Volume_Slider:0.3");
+        Assert.Equal(0.3f, AudioListener.volume);
+        Assert.Equal("0.3", Get<TMP_InputField>("Volume Field").text);
+        AudioListener.volume = 1;
         Host.Run("1 click=Options_Back");
         Assert.True(Active("Pause Main"));
         Host.Run("1 click=Main_Menu");
