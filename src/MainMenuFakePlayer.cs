@@ -242,9 +242,8 @@ public class MainMenuFakePlayer : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
 
-        // Turns back toward directionMove, stopping once transform.up is away from the last light
-        // direction by more than 0.001.
-        while (Vector2.Distance(transform.up.normalized, directionToLight.normalized) > 0.001f)
+        // Turns back toward directionMove, stopping once transform.up is within 0.001 of it.
+        while (Vector2.Distance(transform.up.normalized, directionMove.normalized) > 0.001f)
         {
 	        SmoothRotateToDirection();
 			yield return null;

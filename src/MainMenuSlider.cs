@@ -27,9 +27,8 @@ public class MainMenuSlider : MonoBehaviour
 
         if (mainCamera == null)
         {
-            // Searches children only; GetComponent on a missing child throws before Camera.current
-            // is tried.
-            mainCamera = transform.Find("Main Camera").GetComponent<Camera>();
+            // Searches children only; without such a child Camera.current is tried.
+            mainCamera = transform.Find("Main Camera")?.GetComponent<Camera>();
             if(mainCamera == null)
             {
                 mainCamera = Camera.current;

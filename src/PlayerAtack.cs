@@ -40,14 +40,14 @@ public class PlayerAtack : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any exit clears the flag and empties the whole list, not just the leaving enemy.
-        _isObjInAtackZone = false;
+        // An exit removes only the leaving enemy; the flag stays set while enemies remain.
         if(other.gameObject.TryGetComponent(out Enemy enemy))
         {
             // Unity's == reports destroyed objects as null.
             if (enemy == null) return;
-            _currentEnemy.Clear();
+            _currentEnemy.Remove(enemy);
         }
+        _isObjInAtackZone = _currentEnemy.Count > 0;
     }
     
 

@@ -48,7 +48,7 @@ public class ScriptSliderPanelSetting : MonoBehaviour
 		// decimal sign.
 		if (float.TryParse(value, out float valueF))
 		{
-			makeEvent(valueF);
+			makeEvent(Mathf.Clamp(valueF, slider.minValue, slider.maxValue));
 			// Setting slider.value raises the slider event, but makeEvent ignores it since the
 			// value is unchanged.
 			slider.value = valueDirty;

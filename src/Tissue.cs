@@ -14,7 +14,7 @@ public class Tissue : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (transform.position.y < _minPos)
+        if (transform.position.y <= _minPos)
         {
             Destroy(gameObject);
         }

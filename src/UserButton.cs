@@ -64,6 +64,15 @@ public class UserButton : MonoBehaviour
         Debug.DrawRay(body.transform.position, directionFromPlayer, Color.green);
         Debug.DrawRay(body.transform.position, hitInfoBody.point, Color.red);
 
+        // Restores the last lit button once the pointer's hit moves to another collider or to
+        // nothing, and clears pressOnce so it can be pressed again later.
+        if(hitInfoCamera.collider != previousCollider && previousMainMenuButton != null)
+        {
+            previousMainMenuButton.MouseExit();
+            previousMainMenuButton.pressOnce = false;
+            previousMainMenuButton = null;
+        }
+
         if(hitInfoBody.collider == null)
         {
             return;
@@ -82,15 +91,6 @@ public class UserButton : MonoBehaviour
 
         if (hitInfoCamera.collider == hitInfoBody.collider)
         {
-            // Restores the last lit button once the shared hit moves to another collider, and
-            // clears pressOnce so it can be pressed again later.
-            if(hitInfoBody.collider != previousCollider && previousMainMenuButton != null)
-            {
-                previousMainMenuButton.MouseExit();
-                previousMainMenuButton.pressOnce = false;
-                previousMainMenuButton = null;
-            }
-
             LevelButton lb = hitInfoBody.collider.GetComponent<LevelButton>();
 
             if(lb != null)

@@ -151,6 +151,7 @@ namespace UnityEngine
         public const float Deg2Rad = (float)(Math.PI / 180);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
+        public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 
         /// <summary>A critically damped spring toward target, taking the short way round.</summary>
         public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)

@@ -186,6 +186,11 @@ namespace UnityEngine
         {
             if (routine != null) routine.done = true;
         }
+
+        public void StopAllCoroutines()
+        {
+            foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true;
+        }
     }
 
     public class Coroutine

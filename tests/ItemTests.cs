@@ -54,8 +54,8 @@ public class ItemTests
         Assert.Contains("Open=set", Shown("Lever"));
         Assert.False(Get<BoxCollider>("Lever").enabled);
         Assert.Equal(-0.5f, GameObject.Find("Tissue").transform.position.y, 2);
-        Host.Run("50");
-        Assert.Equal(-3, GameObject.Find("Tissue").transform.position.y, 3);
+        Host.Run("51");
+        Assert.Null(GameObject.Find("Tissue"));
         Host.Run("117 Vertical=1", "1 E", "25");
         Assert.Equal("Требуется амулет", Text("Hint Text"));
         Host.Run("50 Vertical=-1", "1 E", "50 Vertical=1", "1 E");

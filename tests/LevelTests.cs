@@ -105,6 +105,9 @@ public class LevelTests
         var second = Object.Instantiate(first, new Vector3(-10, 1, 20), Quaternion.identity);
         var zone = new Vector3(-4.3f, 1, 0);
         first.transform.position = zone;
+        second.transform.position = zone;
+        Host.Run("1");
+        second.transform.position = new Vector3(-10, 1, 20);
         Host.Run("1", "1 Mouse0");
         Assert.Equal(50, Get<Slider>("Enemy HP").value);
         var body = first.GetComponent<Rigidbody>();
@@ -136,10 +139,11 @@ public class LevelTests
         var hp = Get<Slider>("HP Slider").value;
         Host.Run("100 Horizontal=1");
         Assert.Equal(hp + 2, Get<Slider>("HP Slider").value);
-        Scene("EnemyTest", "80 Horizontal=-1", "120", "50");
+        Scene("EnemyTest", "80 Horizontal=-1", "120", "25 Horizontal=1", "10 Horizontal=-1", "15");
         Assert.Equal(32, Get<Slider>("HP Slider").value);
         Host.Run("50");
         Assert.Equal("0", Get<TMPro.TMP_Text>("HP Text").text);
+        Assert.Equal(-4.8f, GameObject.Find("Enemy").transform.position.x, 2);
         Assert.False(Get<CharacterController>("Player").enabled);
         Host.Run("50");
         Assert.Equal(1, Get<Image>("Black Panel").color.a);

@@ -29,6 +29,8 @@ public class MainMenuTests
         Assert.Equal(start.colorEnter, Get<Light>("Options Light").color);
         Host.Run("1 mouse=Start Mouse0");
         Assert.Equal(2, presses);
+        Host.Run("1 mouse=100,100", "1 mouse=Start Mouse0");
+        Assert.Equal(3, presses);
     }
 
     [Fact]

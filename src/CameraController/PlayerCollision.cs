@@ -26,6 +26,7 @@ namespace CameraController
         [SerializeField] private float _damageDelay;
 
         private bool _isPlayerInCol;
+        private int _enemiesInCol;
         private bool _isItFirstCol;
         private bool _firstColDamage;
         [SerializeField]private AudioSource _audioSource;
@@ -69,6 +70,7 @@ namespace CameraController
             if (collision.gameObject.TryGetComponent(out Enemy enemy))
             {
                 _isPlayerInCol = true;
+                _enemiesInCol++;
                 Debug.Log("Col");
                 // Touching an enemy interrupts any regeneration in progress.
                 if (_healCoroutine != null)
@@ -105,7 +107,9 @@ namespace CameraController
         {
             if (other.gameObject.TryGetComponent(out Enemy enemy))
             {
-                 // Leaving is handled after a 0.5 second delay rather than immediately.
+                 // Leaving is handled after a 0.5 second delay rather than immediately, and only if
+                 // no enemy is touched by then.
+                 _enemiesInCol--;
                  StartCoroutine(delayAtack());
             }
         }
@@ -113,6 +117,7 @@ namespace CameraController
         private IEnumerator delayAtack()
         {
             yield return new WaitForSeconds(0.5f);
+            if (_enemiesInCol > 0) yield break;
             _isPlayerInCol = false;
 
             _isItFirstCol = false;

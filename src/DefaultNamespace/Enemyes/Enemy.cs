@@ -137,7 +137,9 @@ namespace DefaultNamespace.Enemyes
         {
             if (collision.gameObject.TryGetComponent<PlayerMovement>(out var player))
             {
-                // Touching the player stops the chase; it restarts 0.7 s after contact ends.
+                // Touching the player stops the chase and a pending restart; it restarts 0.7 s after
+                // contact ends.
+                StopAllCoroutines();
                 _playerInAtack = false;
             }
         }
