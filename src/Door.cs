@@ -11,7 +11,7 @@ public class Door : MonoBehaviour, IInteractableObj
 {
     private PlayerInteract _playerInteract;
     private bool _isDoorOpen;
-    private bool _isFutstCol = true;
+    private bool _isFirstCol = true;
     
     public UnityEvent OnUseMe = new UnityEvent();  
     public UnityEvent OnSuccess = new UnityEvent();
@@ -31,7 +31,7 @@ public class Door : MonoBehaviour, IInteractableObj
     public void PullObj()
     {
         // Cleared after a successful open, so later interactions do nothing.
-        if(_isFutstCol)
+        if(_isFirstCol)
         {
             if(_inventorController.GetObjects[0] > 0)
             {
@@ -42,8 +42,8 @@ public class Door : MonoBehaviour, IInteractableObj
                 _doorTrig.enabled = false;
                 _doorAnimation.SetTrigger("Open");
                 // Passes the whole current slot-0 count, not a single key.
-                _inventorController.DelitePushObject(0, _inventorController.GetObjects[0]);
-                _isFutstCol = false;
+                _inventorController.DeletePushObject(0, _inventorController.GetObjects[0]);
+                _isFirstCol = false;
             }
             else
             {

@@ -53,7 +53,7 @@ public class MainMenuFakePlayer : MonoBehaviour
 
 
     Animator player;
-    private bool isCoroutineAftetShootRunning;
+    private bool isCoroutineAfterShootRunning;
     private Coroutine cAfterKillTarget;
 
     void Awake()
@@ -114,7 +114,7 @@ public class MainMenuFakePlayer : MonoBehaviour
         {
             StopCoroutine(cAfterKillTarget);
         }
-        isCoroutineAftetShootRunning = false;
+        isCoroutineAfterShootRunning = false;
 
         // First shot after a respawn waits delayStartShoot seconds.
         timerShoot = delayStartShoot;
@@ -249,7 +249,7 @@ public class MainMenuFakePlayer : MonoBehaviour
 			yield return null;
         }
 
-        isCoroutineAftetShootRunning = false;
+        isCoroutineAfterShootRunning = false;
     }
     
     void ShootToLight()
@@ -302,9 +302,9 @@ public class MainMenuFakePlayer : MonoBehaviour
         isFoundLight = false;
 
         // Starts only one post-kill coroutine at a time; the handle is kept so Spawn can stop it.
-        if (!isCoroutineAftetShootRunning)
+        if (!isCoroutineAfterShootRunning)
         {
-	        isCoroutineAftetShootRunning = true;
+	        isCoroutineAfterShootRunning = true;
             cAfterKillTarget = StartCoroutine(IAfterKillTarget());
         }
     }

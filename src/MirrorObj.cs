@@ -43,7 +43,7 @@ public class MirrorObj : MonoBehaviour, IInteractableObj
                     _player.SetActive(false);
                     Debug.Log("Телепорт");
                     // Passes the current slot-2 count. After the first use it may already be zero.
-                    _inventorController.DelitePushObject(2, _inventorController.GetObjects[2]);
+                    _inventorController.DeletePushObject(2, _inventorController.GetObjects[2]);
                 }
                 else
                 {

@@ -8,7 +8,7 @@ public class RotateCenterCamera : MonoBehaviour
     private Vector2 cameraAngle = Vector2.zero;
     public float sensitivityK = 2;
     public float smoothRotate = 0.02f;
-    private Vector2 cameraAnglePrevius;
+    private Vector2 cameraAnglePrevious;
     private Vector2 cameraAngleVelocity;
     private Quaternion cameraOriginalRotation;
     private Quaternion rotationY;
@@ -33,15 +33,15 @@ public class RotateCenterCamera : MonoBehaviour
 
     public void Move()
     {
-        cameraAnglePrevius = cameraAngle;
+        cameraAnglePrevious = cameraAngle;
         cameraAngle.x += Input.GetAxis("Mouse X") * sensitivityK;
         cameraAngle.y += Input.GetAxis("Mouse Y") * sensitivityK;
         // Yaw wraps with C# %, which keeps the sign (-370 becomes -10). Pitch is clamped to ±90.
         cameraAngle = normalizeAngle(cameraAngle);
 
         // Smooths from last frame's angle to the new one. The velocities persist per axis.
-        float x2 = Mathf.SmoothDampAngle(cameraAnglePrevius.x, cameraAngle.x, ref cameraAngleVelocity.x, smoothRotate);
-        float y2 = Mathf.SmoothDampAngle(cameraAnglePrevius.y, cameraAngle.y, ref cameraAngleVelocity.y, smoothRotate);
+        float x2 = Mathf.SmoothDampAngle(cameraAnglePrevious.x, cameraAngle.x, ref cameraAngleVelocity.x, smoothRotate);
+        float y2 = Mathf.SmoothDampAngle(cameraAnglePrevious.y, cameraAngle.y, ref cameraAngleVelocity.y, smoothRotate);
         rotationX = Quaternion.AngleAxis(x2, Vector3.up);
         // The axis is Vector3.left, so positive Mouse Y pitches the view upward.
         rotationY = Quaternion.AngleAxis(y2, Vector3.left);

@@ -38,7 +38,7 @@ public class Swetchkas : MonoBehaviour, IInteractableObj
                 _trCol.enabled = false; 
                 _EffectObj.SetActive(false);
                 // Passes the whole slot-1 count.
-                _inventorController.DelitePushObject(1, _inventorController.GetObjects[1]);
+                _inventorController.DeletePushObject(1, _inventorController.GetObjects[1]);
             }
             else
             {

@@ -34,7 +34,7 @@ namespace DefaultNamespace.Objects
         /// Always decrements the count, with no floor at zero; the slot is hidden only when
         /// scoreIndex is below 2.
         /// </summary>
-        public void DelitePushObject(int index, int scoreIndex)
+        public void DeletePushObject(int index, int scoreIndex)
         {
             _objects[index]--;
             _texts[index].text = $"{_objects[index]}";
