@@ -16,7 +16,7 @@ public class FirstTutorial : MonoBehaviour
     private bool isAppearing;
     private bool isHiding;
 
-    private bool heDoIt;
+    private bool hidingStarted;
     
     private void Start()
     {
@@ -40,7 +40,7 @@ public class FirstTutorial : MonoBehaviour
 
     void Appearing()
     {
-        if (heDoIt)
+        if (hidingStarted)
             return;
         
         if (isAppearing)
@@ -74,7 +74,7 @@ public class FirstTutorial : MonoBehaviour
     {
         isHiding = true;
         // After hiding starts the hint can never fade in again on this instance.
-        heDoIt = true;
+        hidingStarted = true;
     }
 
     void Hiding()

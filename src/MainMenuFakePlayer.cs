@@ -52,7 +52,7 @@ public class MainMenuFakePlayer : MonoBehaviour
     private bool IsShooting = false;
 
 
-    Animator player;
+    Animator animator;
     private bool isCoroutineAfterShootRunning;
     private Coroutine cAfterKillTarget;
 
@@ -63,7 +63,7 @@ public class MainMenuFakePlayer : MonoBehaviour
     void Start()
     {
         // Animator on the same object, used by PlayerIsAlert for the Shoot flag.
-        player = GetComponent<Animator>();
+        animator = GetComponent<Animator>();
     }
 
     void Update()
@@ -276,11 +276,11 @@ public class MainMenuFakePlayer : MonoBehaviour
     {
         if (IsShooting == true){
             Back_To_IDEL_Timer += Time.deltaTime;
-            player.SetBool("Shoot", true);
+            animator.SetBool("Shoot", true);
 
         }else if(IsShooting == false){
 
-            player.SetBool("Shoot", false);
+            animator.SetBool("Shoot", false);
         }
 
         // The Shoot animation flag clears Before_Back_To_IDEL seconds after the last shot.

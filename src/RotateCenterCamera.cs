@@ -40,11 +40,11 @@ public class RotateCenterCamera : MonoBehaviour
         cameraAngle = normalizeAngle(cameraAngle);
 
         // Smooths from last frame's angle to the new one. The velocities persist per axis.
-        float x2 = Mathf.SmoothDampAngle(cameraAnglePrevious.x, cameraAngle.x, ref cameraAngleVelocity.x, smoothRotate);
-        float y2 = Mathf.SmoothDampAngle(cameraAnglePrevious.y, cameraAngle.y, ref cameraAngleVelocity.y, smoothRotate);
-        rotationX = Quaternion.AngleAxis(x2, Vector3.up);
+        float smoothX = Mathf.SmoothDampAngle(cameraAnglePrevious.x, cameraAngle.x, ref cameraAngleVelocity.x, smoothRotate);
+        float smoothY = Mathf.SmoothDampAngle(cameraAnglePrevious.y, cameraAngle.y, ref cameraAngleVelocity.y, smoothRotate);
+        rotationX = Quaternion.AngleAxis(smoothX, Vector3.up);
         // The axis is Vector3.left, so positive Mouse Y pitches the view upward.
-        rotationY = Quaternion.AngleAxis(y2, Vector3.left);
+        rotationY = Quaternion.AngleAxis(smoothY, Vector3.left);
         // Applied on top of the rotation captured in Start, not in world space.
         pointForRotate.transform.rotation = cameraOriginalRotation * rotationX * rotationY;
     }

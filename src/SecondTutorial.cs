@@ -16,7 +16,7 @@ public class SecondTutorial : MonoBehaviour
     private bool isAppearing;
     private bool isHiding;
 
-    private bool heDoIt;
+    private bool hidingStarted;
     
     // Start is called before the first frame update
     void Start()
@@ -40,7 +40,7 @@ public class SecondTutorial : MonoBehaviour
 
     void Appearing()
     {
-        if (heDoIt)
+        if (hidingStarted)
             return;
         
         if (isAppearing)
@@ -74,7 +74,7 @@ public class SecondTutorial : MonoBehaviour
     {
         isHiding = true;
         // Blocks Appearing permanently, so a pending fade-in cannot undo the hide.
-        heDoIt = true;
+        hidingStarted = true;
     }
 
     void Hiding()

@@ -148,11 +148,11 @@ namespace DefaultNamespace.Enemyes
         {
            if (other.gameObject.TryGetComponent<PlayerMovement>(out var player))
            {
-                StartCoroutine(PlayerInteractNumerator());
+                StartCoroutine(DelayChase());
            }
         }
 
-        private IEnumerator PlayerInteractNumerator()
+        private IEnumerator DelayChase()
         {
             yield return new WaitForSeconds(0.7f);
             _playerInAtack = true;
