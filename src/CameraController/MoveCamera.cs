@@ -14,7 +14,6 @@ namespace CameraController
         private Quaternion rotationY;
         private Quaternion rotationX;
         private Camera playerCamera;
-        private float xAxis;
         
         public float sensitivityK = 2f;
         
